@@ -117,7 +117,7 @@ namespace LorroTia
             sb.AppendLine("");
             sb.AppendLine("");
             sb.AppendFormat("{0} started. Version={1}", productname, Version);
-            // AppendFormat adds no newline, so the version and build time land on the same line.
+            sb.AppendLine();
             sb.AppendFormat("Buildtime: {0}", BuildTime);
 
 
