@@ -18,6 +18,10 @@ namespace Example
             ExecuteSystemCommand.Execute("/bin/echo", "hello from a child process", ref rc, ref stdout);
             Console.WriteLine("rc={0} stdout={1}", rc, stdout);
 
+            // ask WMI for the machine's model, its OS SKU and the running processes
+            Console.WriteLine("model={0} sku={1}", WMIQuery.GetBIOSID(), WMIQuery.GetOSSKU());
+            Console.WriteLine("processes: {0}", string.Join(", ", WMIQuery.ExecuteShowAll("Win32_Process", "Name").ToArray()));
+
             // write one inventory entry as XML, print it, then read it back
             tInventory inv = new tInventory();
             inv.InventoryMethod = tInventoryMethod.kScript;
