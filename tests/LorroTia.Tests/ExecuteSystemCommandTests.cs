@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.IO;
-using System.Threading;
 using LorroTia;
 using Xunit;
 
@@ -38,11 +37,7 @@ namespace LorroTia.Tests
             ExecuteSystemCommand.ExecuteAsync("/bin/sh", "-c \"sleep 1; touch " + marker + "\"");
 
             Assert.False(File.Exists(marker));
-            for (int i = 0; i < 100 && !File.Exists(marker); i++)
-            {
-                Thread.Sleep(100);
-            }
-            Assert.True(File.Exists(marker));
+            Assert.True(WMIQueryTests.WaitForFile(marker));
             File.Delete(marker);
         }
     }

@@ -44,7 +44,7 @@ namespace LorroTia.Tests
             Environment.SetEnvironmentVariable("WMI_REPOSITORY", path);
         }
 
-        static bool WaitForFile(string path)
+        internal static bool WaitForFile(string path)
         {
             for (int i = 0; i < 100 && !File.Exists(path); i++)
             {
