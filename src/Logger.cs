@@ -18,6 +18,9 @@ namespace LorroTia
         /// </summary>
         const int kMaxFileSizeInBytes = 10000000; // not MB, 10MB
 
+        // One write at a time, so threads logging to the same file do not collide on opening it.
+        static readonly object s_lock = new object();
+
         // usage: logger.Write( "filename", "data");
         private Logger()
         {
@@ -105,8 +108,8 @@ namespace LorroTia
                 // ensure directory exists - file does not yet exist
                 string dir = Path.GetDirectoryName(path);
                 // Only checked when the file is missing; if the file exists its directory must
-                // too.
-                if (!Directory.Exists(dir))
+                // too. A plain file name has no directory part and goes in the current folder.
+                if (dir.Length > 0 && !Directory.Exists(dir))
                 {
                     Directory.CreateDirectory(dir);
                 }
@@ -136,7 +139,8 @@ namespace LorroTia
             {
                 string tmpFilename = Environment.ExpandEnvironmentVariables(filename);
                 // Opens in append mode each call, creating the file if needed; each write opens
-                // and closes the file.
+                // and closes the file, one thread at a time.
+                lock (s_lock)
                 using (StreamWriter sw = new StreamWriter(tmpFilename, true))
                 {
                     if (format)
@@ -172,6 +176,7 @@ namespace LorroTia
             try
             {
                 string tmpFilename = Environment.ExpandEnvironmentVariables(filename);
+                lock (s_lock)
                 using (StreamWriter sw = new StreamWriter(tmpFilename, true))
                 {
                     if (format)
@@ -192,6 +197,7 @@ namespace LorroTia
             catch (FormatException fioe)
             {
                 string tmpFilename = Environment.ExpandEnvironmentVariables(filename);
+                lock (s_lock)
                 using (StreamWriter sw = new StreamWriter(tmpFilename, true))
                 {
                     sw.Write("Caught a FormatException while trying to write: {0}", data);

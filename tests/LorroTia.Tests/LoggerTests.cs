@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using LorroTia;
 using Xunit;
 
@@ -28,6 +29,34 @@ namespace LorroTia.Tests
             Assert.Matches(@"^\d+\.\d+\.\d+\.\d+$", Logger.Version);
             DateTime built;
             Assert.True(DateTime.TryParse(Logger.BuildTime, out built));
+
+            string plain = Guid.NewGuid() + ".log";
+            Logger.LogHeader(plain, "Lorro");
+            Assert.Contains("Lorro started.", File.ReadAllText(plain));
+            File.Delete(plain);
+        }
+
+        [Fact]
+        public void WritesFromSeveralThreadsAtOnceAreAllKept()
+        {
+            Directory.CreateDirectory(_dir);
+            string path = Path.Combine(_dir, "threads.log");
+
+            Task[] tasks = new Task[4];
+            for (int t = 0; t < tasks.Length; t++)
+            {
+                tasks[t] = Task.Factory.StartNew(() =>
+                {
+                    for (int i = 0; i < 100; i++)
+                    {
+                        Logger.Write(path, "line");
+                        Logger.WriteFormat(path, "line {0}", i);
+                    }
+                }, TaskCreationOptions.LongRunning);
+            }
+            Task.WaitAll(tasks);
+
+            Assert.Equal(800, File.ReadAllLines(path).Length);
         }
 
         [Fact]
