@@ -23,6 +23,7 @@ namespace LorroTia
         const string _tagFile = "file";
         const string _tagArgs = "args";
         const string _tagPath = "path";
+        const string _tagDriverName = "driverName";
 
 
         /// <summary>
@@ -46,13 +47,17 @@ namespace LorroTia
         }
 
         /// <summary>
-        /// Builds one Inventory element; the method attribute is always written, children depend on
-        /// the fields set.
+        /// Builds one Inventory element; the method attribute is always written, and the driver name
+        /// for the driver method; children depend on the fields set.
         /// </summary>
         public static XmlElement WriteInventory(XmlDocument doc, tInventory inv)
         {
             XmlElement tempNode = doc.CreateElement(kTagInventory);
             AddAttribute(doc, ref tempNode, _tagMethod, EnumHelperMonkey.InventoryMethodToString(inv.InventoryMethod));
+            if (tInventoryMethod.kDriver == inv.InventoryMethod)
+            {
+                AddAttribute(doc, ref tempNode, _tagDriverName, inv.DriverName);
+            }
 
             // registry
             if (0 != inv.RegValue.Length)
@@ -90,14 +95,14 @@ namespace LorroTia
 
         /// <summary>
         /// Reads the Inventory element at subi.Current; every field is reset first so absent
-        /// children leave empty strings, not old values.
+        /// children and attributes leave empty strings, not old values.
         /// </summary>
         public static void ReadInventory(XPathNodeIterator subi, XPathNavigator navigator, ref tInventory inv)
         {
             inv.InventoryMethod = EnumHelperMonkey.InventoryMethodFromString(subi.Current.GetAttribute(_tagMethod, navigator.NamespaceURI));
 
             inv.Args = "";
-            inv.DriverName = "";
+            inv.DriverName = subi.Current.GetAttribute(_tagDriverName, navigator.NamespaceURI);
             inv.Filename = "";
             inv.RegKey = "";
             inv.RegValue = "";

@@ -38,6 +38,12 @@ namespace LorroTia.Tests
             Assert.Equal(inv.RegValue, read.RegValue);
             Assert.Equal(inv.Filename, read.Filename);
             Assert.Equal(inv.Args, read.Args);
+
+            inv.InventoryMethod = tInventoryMethod.kDriver;
+            inv.DriverName = "lorrodisk";
+            doc = new XmlDocument();
+            doc.AppendChild(XmlHelperMonkey.WriteInventory(doc, inv));
+            Assert.Equal(inv.DriverName, ReadBack(doc).DriverName);
         }
 
         [Fact]
