@@ -100,7 +100,7 @@ namespace LorroTia
 
 
         /// <summary>
-        /// Recursive depth-first search; it returns empty for a null key.
+        /// Recursive depth-first search; it returns empty for a null key, and closes the key it is given.
         /// </summary>
         private static string searchSubKeysAndGetHighest(RegistryKey key, string regValue)
         {
@@ -127,11 +127,14 @@ namespace LorroTia
             // this is reached when we run out of subkeys for the current key
 
             // test this key
-            string step2 = (string)key.GetValue(regValue, "");
+            // A value that is not a string counts as missing, as in GetValue.
+            string step2 = key.GetValue(regValue, "") as string ?? "";
             if (step2.CompareTo(result) >= 0)
             {
                 result = step2;
             }
+
+            key.Close();
 
             // return whichever is the highest
             return result;
@@ -142,9 +145,12 @@ namespace LorroTia
         public static bool RegistryContainsSubkey(string regkey)
         {
             // The path is relative to HKEY_LOCAL_MACHINE, with no hive prefix.
-            if (null != Registry.LocalMachine.OpenSubKey(regkey))
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(regkey))
             {
-                return true;
+                if (null != key)
+                {
+                    return true;
+                }
             }
 
             return false;
@@ -153,11 +159,13 @@ namespace LorroTia
 
         public static bool RegistryContainsValue(string regKey, string valueName)
         {
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(regKey);
-            if (key == null) return false;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(regKey))
+            {
+                if (key == null) return false;
 
-            // Reports presence only; an empty string value still counts as present.
-            return null != key.GetValue(valueName);
+                // Reports presence only; an empty string value still counts as present.
+                return null != key.GetValue(valueName);
+            }
         }
 
 

@@ -48,6 +48,7 @@ namespace LorroTia.Tests
             RegistryHelperMonkey.SetValue(kFull + @"\a", "Level", "2");
             RegistryHelperMonkey.SetValue(kFull + @"\b", "Level", "7");
             RegistryHelperMonkey.SetValue(kFull + @"\a\deep", "Level", "4");
+            RegistryHelperMonkey.SetValue(kFull + @"\c", "Level", 99);
 
             Assert.Equal("7", RegistryHelperMonkey.GetValueWithSubkeySearch(kFull, "Level"));
             Assert.Equal("7", RegistryHelperMonkey.GetValueWithSubkeySearch(kRelative, "Level"));
