@@ -76,14 +76,16 @@ namespace LorroTia
 
             try
             {
-                ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiNamespace);                
-
-                // Returns the property of the first instance only; a null property value throws
-                // NullReferenceException.
-                foreach (ManagementObject m in mos.Get())
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiNamespace))
+                using (ManagementObjectCollection moc = mos.Get())
                 {
-                    // actually this loop is more than is necessary; the WMI query returns only the results we "expect" - this would mean only One result past eh foreach
-                    return m[property].ToString().Trim();
+                    // Returns the property of the first instance only; a null property value throws
+                    // NullReferenceException.
+                    foreach (ManagementObject m in moc)
+                    {
+                        // actually this loop is more than is necessary; the WMI query returns only the results we "expect" - this would mean only One result past eh foreach
+                        return m[property].ToString().Trim();
+                    }
                 }
 
             }
@@ -104,13 +106,15 @@ namespace LorroTia
 
             try
             {
-                ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiNamespace);
-
-                // multiple 
-                foreach (ManagementObject m in mos.Get())
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiNamespace))
+                using (ManagementObjectCollection moc = mos.Get())
                 {
-                    // Values are added raw and may be null; one entry per instance.
-                    r.Add(m[property]);
+                    // multiple 
+                    foreach (ManagementObject m in moc)
+                    {
+                        // Values are added raw and may be null; one entry per instance.
+                        r.Add(m[property]);
+                    }
                 }
 
             }

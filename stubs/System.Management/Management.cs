@@ -87,8 +87,11 @@ namespace System.Management
     {
     }
 
-    public class ManagementObjectCollection : List<ManagementObject>
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
     {
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>
@@ -136,7 +139,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private string _className;
 
@@ -179,6 +182,10 @@ namespace System.Management
                 throw new ManagementException("Invalid class: " + _className);
             }
             return instances;
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
