@@ -126,15 +126,15 @@ namespace LorroTia
 
             ObjectGetOptions objectGetOptions = new ObjectGetOptions();
             ManagementPath managementPath = new ManagementPath("Win32_Process");
-            ManagementClass carClass = new ManagementClass(scope, managementPath, objectGetOptions);
+            ManagementClass processClass = new ManagementClass(scope, managementPath, objectGetOptions);
 
-            ManagementBaseObject inParams = carClass.GetMethodParameters("Create");
+            ManagementBaseObject inParams = processClass.GetMethodParameters("Create");
 
             // Path and arguments are joined with one space, so a path containing spaces must
             // already be quoted by the caller.
             inParams["CommandLine"] = path + " " + args;
 
-            ManagementBaseObject outParams = carClass.InvokeMethod("Create", inParams, null);
+            ManagementBaseObject outParams = processClass.InvokeMethod("Create", inParams, null);
             // This is the return code of Win32_Process.Create, not of the program; the remote
             // program is not waited on.
             rc = Int32.Parse(outParams["returnValue"].ToString());
@@ -152,16 +152,16 @@ namespace LorroTia
 
             ObjectGetOptions objectGetOptions = new ObjectGetOptions();
             ManagementPath managementPath = new ManagementPath("Win32_Process");
-            ManagementClass carClass = new ManagementClass(scope, managementPath, objectGetOptions);
+            ManagementClass processClass = new ManagementClass(scope, managementPath, objectGetOptions);
 
-            ManagementBaseObject inParams = carClass.GetMethodParameters("Create");
+            ManagementBaseObject inParams = processClass.GetMethodParameters("Create");
 
             inParams["CommandLine"] = path + " " + args;
 
             ManagementOperationObserver outParamObserver = new ManagementOperationObserver();
             // Results go to an observer with no handlers attached, so creation failures are never
             // reported to the caller.
-            carClass.InvokeMethod(outParamObserver, "Create", inParams, null);
+            processClass.InvokeMethod(outParamObserver, "Create", inParams, null);
         }
     }
 }
