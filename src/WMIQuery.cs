@@ -63,10 +63,9 @@ namespace LorroTia
         
 
         /// <summary>
-        /// Despite its name, the first argument is a WMI class name, not a namespace; the query
-        /// runs on the local machine.
+        /// The first argument is a WMI class name; the query runs on the local machine.
         /// </summary>
-        public static string Execute(string wmiNamespace, string property)
+        public static string Execute(string wmiClass, string property)
         {
             // use the raw model number to search for the correct BIOS name
             // e.g. Get-Wmiobject -query "select * from Win32_ComputerSystem" -NameSpace "Root\CIMV2" | Select Model      
@@ -76,7 +75,7 @@ namespace LorroTia
 
             try
             {
-                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiNamespace))
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiClass))
                 using (ManagementObjectCollection moc = mos.Get())
                 {
                     // Returns the property of the first instance only; a null property value throws
@@ -100,13 +99,13 @@ namespace LorroTia
         }
 
 
-        public static System.Collections.ArrayList ExecuteShowAll(string wmiNamespace, string property)
+        public static System.Collections.ArrayList ExecuteShowAll(string wmiClass, string property)
         {
             ArrayList r = new ArrayList();
 
             try
             {
-                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiNamespace))
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM " + wmiClass))
                 using (ManagementObjectCollection moc = mos.Get())
                 {
                     // multiple 
