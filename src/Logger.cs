@@ -36,8 +36,8 @@ namespace LorroTia
                 string result = "Version Unknown";
 
                 // Obtain the assembly type & version info from assembly attributes
-                Assembly s_assembly = Assembly.GetExecutingAssembly();
-                Object[] attributes = s_assembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), true);
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                Object[] attributes = assembly.GetCustomAttributes(typeof(AssemblyFileVersionAttribute), true);
 
                 if (attributes.Length > 0)
                 {
@@ -61,11 +61,11 @@ namespace LorroTia
                 string result = "Buildtime Unknown";
 
                 // Obtain the assembly type & version info from assembly attributes
-                Assembly s_assembly = Assembly.GetExecutingAssembly();
+                Assembly assembly = Assembly.GetExecutingAssembly();
 
                 // to get the build time
                 // http://www.codeproject.com/KB/cs/Build_Time.aspx
-                Object[] attributes = s_assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), true);
+                Object[] attributes = assembly.GetCustomAttributes(typeof(AssemblyInformationalVersionAttribute), true);
 
                 if (attributes.Length > 0)
                 {
