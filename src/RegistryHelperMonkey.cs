@@ -34,8 +34,8 @@ namespace LorroTia
                     // through to the throw.
                     if (regKey.Contains(kHKLM))
                     {
-                        string r2 = regKey.Replace(kHKLM, "");
-                        key = Registry.LocalMachine.OpenSubKey(r2);
+                        string relativeKey = regKey.Replace(kHKLM, "");
+                        key = Registry.LocalMachine.OpenSubKey(relativeKey);
                     }
                     else
                     {
@@ -114,9 +114,9 @@ namespace LorroTia
 
             // get a list of all subkeys in the current key object
             string []list = key.GetSubKeyNames();
-            foreach (string sublist in list)
+            foreach (string subkeyName in list)
             {
-                string step = searchSubKeysAndGetHighest(key.OpenSubKey(sublist), regValue);
+                string step = searchSubKeysAndGetHighest(key.OpenSubKey(subkeyName), regValue);
                 // Comparison is culture-sensitive string order, not numeric, so "9" beats "10".
                 if(step.CompareTo(result) >= 0)
                 {
