@@ -5,7 +5,7 @@ using System.Xml.XPath;
 namespace LorroTia
 {
 	/// <summary>
-	/// Summary description for XmlHelper.
+	/// Writes and reads inventory entries as XML.
 	/// </summary>
 	public class XmlHelperMonkey
 	{
